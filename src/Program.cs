@@ -77,12 +77,17 @@ namespace GuardMobile
                 ActionManager.StartContinousLocate(ConfigManager.LocateClientToInform);
               break;
             default:
-              Application.Run(new GuardMobile());
+              GuardMobile startForm = new GuardMobile();
+              if (!startForm.IsDisposed) Application.Run(startForm);
               break;
           }
         }
         else
-          Application.Run(new GuardMobile());
+        {
+          // A refused PIN closes the form in its constructor, which leaves nothing to run.
+          GuardMobile mainForm = new GuardMobile();
+          if (!mainForm.IsDisposed) Application.Run(mainForm);
+        }
 
         // Keeps the process alive, pumping messages, while any protection is enabled. Interception
         // stops only after all are off.
