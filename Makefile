@@ -7,7 +7,7 @@ build:
 	dotnet build tests/GuardMobile.Tests.csproj
 
 test: build
-	xvfb-run -a -s "-screen 0 1024x768x24" mono $(RUNNER) tests/bin/Debug/net48/GuardMobile.Tests.dll -parallel none -noshadow
+	xvfb-run -a -s "-screen 0 1024x768x24" mono $(RUNNER) tests/bin/Debug/net48/GuardMobile.Tests.dll -parallel none -noshadow -appdomains denied
 
 run:
 	dotnet build src/GuardMobile.csproj

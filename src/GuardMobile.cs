@@ -101,7 +101,7 @@ namespace GuardMobile
 		public static void ShowRegistrationForm()
 		{
 			// wir brauchen eine instanz, wenn nicht vorhanden, neu aufmachen...
-			if (rf == null)
+			if (rf == null || rf.IsDisposed)
 				rf = new RegisterForm();
 
 			rf.ShowDialog();
