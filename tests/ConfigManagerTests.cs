@@ -44,7 +44,7 @@ namespace GuardMobile.Tests
         Ui.ClickField(form, "MI_settings");
         Assert.True(ui.Done, ui.ToString());
       }
-      form.Close();
+      Close(form);
 
       ConfigManager.Load();
       Assert.Equal("Phone A", ConfigManager.DeviceName);
@@ -62,7 +62,7 @@ namespace GuardMobile.Tests
       Assert.Equal("Menü", Ui.Field<Button>(form, "BTN_action2").Text);
       Assert.Equal("Einstellungen", Ui.Field<MenuItem>(form, "MI_settings").Text);
       Assert.Equal("INAKTIV", Ui.Field<Label>(form, "LBL_status").Text);
-      form.Close();
+      Close(form);
 
       ConfigManager.Load();
       Assert.Equal("German", ConfigManager.LangID);
@@ -71,7 +71,7 @@ namespace GuardMobile.Tests
         form = new GuardMobile();
         Assert.Contains("Unregistrierte Version", ui.ToString());
       }
-      form.Close();
+      Close(form);
       ConfigManager.LangID = "English";
     }
 
@@ -86,6 +86,7 @@ namespace GuardMobile.Tests
         Assert.Contains("3/3", ui.ToString());
       }
       Assert.True(form.IsDisposed);
+      Close(form);
     }
 
     [Fact]
@@ -101,7 +102,7 @@ namespace GuardMobile.Tests
       Assert.True(Ui.Field<MenuItem>(form, "MI_clearfail").Enabled);
       using (Ui ui = new Ui("OK", "1234>Enter"))
         Ui.ClickField(form, "MI_clearfail");
-      form.Close();
+      Close(form);
 
       ConfigManager.Load();
       for (int i = 0; i < ConfigManager.FailLogCount; i++)
@@ -119,7 +120,7 @@ namespace GuardMobile.Tests
       using (Ui ui = new Ui("Cancel"))
         GuardMobile.ShowRegistrationForm();
       form.Show();
-      form.Close();
+      Close(form);
 
       ConfigManager.Load();
       Assert.Equal("ABC-123", ConfigManager.regcode);
@@ -135,7 +136,7 @@ namespace GuardMobile.Tests
         Ui.ClickField(form, "MI_about");
         Assert.Contains("About: GuardMobile " + typeof(ConfigManager).Assembly.GetName().Version, ui.ToString());
       }
-      form.Close();
+      Close(form);
     }
 
     [Fact]
@@ -157,7 +158,7 @@ namespace GuardMobile.Tests
         Assert.DoesNotContain("SMS Bubble", ui.ToString());
       }
       SMSInterceptor.DeactivateIntercepting();
-      form.Close();
+      Close(form);
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Windows.Forms;
 using GuardMobile_core;
 
 namespace GuardMobile.Tests
@@ -44,6 +45,22 @@ namespace GuardMobile.Tests
     public void Dispose()
     {
       Stop();
+    }
+
+    /// <summary>
+    /// Closes the main form and disposes the dialogs it kept, so that no form is left to be
+    /// finalized after the display has gone.
+    /// </summary>
+    protected static void Close(GuardMobile form)
+    {
+      if (!form.IsDisposed)
+        form.Close();
+      foreach (string name in new string[] { "pcd", "cfd", "lcd" })
+      {
+        Form dialog = Ui.Field<Form>(form, name);
+        if (dialog != null)
+          dialog.Dispose();
+      }
     }
 
     /// <summary>
