@@ -68,10 +68,7 @@ namespace GuardMobile.Tests
     public void TheWiggleAlarmArmsAfterTheCountdownAndGoesOffOnMovement()
     {
       ConfigManager.Client1 = "+111";
-      GuardMobile form;
-      using (Ui ui = new Ui(OpenMainForm))
-        form = new GuardMobile();
-      form.Show();
+      GuardMobile form = Open();
       using (Ui ui = new Ui("OK"))
       {
         Ui.ClickField(form, "MI_wigglealarm");

@@ -9,15 +9,6 @@ namespace GuardMobile.Tests
 {
   public class ConfigManagerTests : ProgramTest
   {
-    private static GuardMobile Open()
-    {
-      GuardMobile form;
-      using (Ui ui = new Ui(OpenMainForm))
-        form = new GuardMobile();
-      form.Show();
-      return form;
-    }
-
     [Fact]
     public void SettingsAreSavedCancelKeepsTheTextsAndAllSurvivesARestart()
     {

@@ -19,10 +19,6 @@ namespace GuardMobile.Tests
     protected static readonly string Program = Path.Combine(Folder, "GuardMobile.exe");
     protected static readonly string DeviceFolder = Path.Combine(Folder, "device");
 
-    /// <summary>
-    /// The answers to the unregistered notice and the PIN dialog that open the main form.
-    /// </summary>
-    protected static readonly object[] OpenMainForm = new object[] { "OK", "1234>Enter", "No" };
 
     protected ProgramTest()
     {
@@ -45,6 +41,19 @@ namespace GuardMobile.Tests
     public void Dispose()
     {
       Stop();
+    }
+
+    /// <summary>
+    /// Opens and shows the main form, answering the unregistered notice, the PIN dialog and the
+    /// question whether to register.
+    /// </summary>
+    protected static GuardMobile Open()
+    {
+      GuardMobile form;
+      using (Ui ui = new Ui("OK", "1234>Enter", "No"))
+        form = new GuardMobile();
+      form.Show();
+      return form;
     }
 
     /// <summary>

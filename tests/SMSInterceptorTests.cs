@@ -64,10 +64,7 @@ namespace GuardMobile.Tests
     public void ActivateSurvivesARestartAndDeactivateReversesIt()
     {
       ConfigManager.DisableSMSBubble(true);
-      GuardMobile form;
-      using (Ui ui = new Ui(OpenMainForm))
-        form = new GuardMobile();
-      form.Show();
+      GuardMobile form = Open();
       using (Ui ui = new Ui("OK", "1234>Enter", "OK"))
         Ui.ClickField(form, "BTN_action1");
       Assert.Equal(Program + " minimized\n", ReadDevice("launcher.txt"));
@@ -75,9 +72,7 @@ namespace GuardMobile.Tests
 
       ConfigManager.Load();
       Assert.True(ConfigManager.WasActive);
-      using (Ui ui = new Ui(OpenMainForm))
-        form = new GuardMobile();
-      form.Show();
+      form = Open();
       Assert.Equal("ACTIVE", Ui.Field<Label>(form, "LBL_status").Text);
       using (Ui ui = new Ui("OK", "1234>Enter", "OK"))
         Ui.ClickField(form, "BTN_action1");
