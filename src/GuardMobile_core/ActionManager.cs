@@ -14,7 +14,7 @@ namespace GuardMobile_core
     /// <summary>
     /// How far the motion sensor may move on one axis before the wiggle alarm goes off.
     /// </summary>
-    public const double WiggleThreshold = 0.5;
+    private const double WiggleThreshold = 0.5;
 
     private static Timer locateTimer = null;
     private static Timer wiggleTimer = null;

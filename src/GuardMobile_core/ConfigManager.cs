@@ -24,21 +24,84 @@ namespace GuardMobile_core
     /// </summary>
     public static LanguageManager myLanguageManager = new LanguageManager();
 
+    /// <summary>
+    /// The device PIN, also the clients' password.
+    /// </summary>
     public static string SecretPIN = "1234";
+
+    /// <summary>
+    /// The name that starts each status message.
+    /// </summary>
     public static string DeviceName = "GuardMobile";
+
+    /// <summary>
+    /// Client 1, which also receives the status messages.
+    /// </summary>
     public static string Client1 = "";
+
+    /// <summary>
+    /// Client 2.
+    /// </summary>
     public static string Client2 = "";
+
+    /// <summary>
+    /// Client 3.
+    /// </summary>
     public static string Client3 = "";
+
+    /// <summary>
+    /// Whether only the clients may send commands.
+    /// </summary>
     public static bool ClientRestrictionEnabled = false;
+
+    /// <summary>
+    /// Whether Client 1 is told of a restart.
+    /// </summary>
     public static bool RebootNotificationEnabled = false;
+
+    /// <summary>
+    /// Whether the device is locked.
+    /// </summary>
     public static bool LockEnabled = false;
+
+    /// <summary>
+    /// Whether the alarm sounds.
+    /// </summary>
     public static bool AlarmEnabled = false;
+
+    /// <summary>
+    /// Whether SMS are forwarded to Client 1.
+    /// </summary>
     public static bool MonitorEnabled = false;
+
+    /// <summary>
+    /// Whether the position is sent once a minute.
+    /// </summary>
     public static bool LocateEnabled = false;
+
+    /// <summary>
+    /// The number that receives the positions.
+    /// </summary>
     public static string LocateClientToInform = "";
+
+    /// <summary>
+    /// The number told when the wiggle alarm goes off; empty for none.
+    /// </summary>
     public static string WiggleAlarmNotifyer = "";
+
+    /// <summary>
+    /// The tracker login.
+    /// </summary>
     public static string QID = "";
+
+    /// <summary>
+    /// The tracker id.
+    /// </summary>
     public static string TID = "";
+
+    /// <summary>
+    /// The registration code entered.
+    /// </summary>
     public static string regcode = "";
 
     private static string applicationFullname = "";
