@@ -146,14 +146,15 @@ namespace GuardMobile_core
     }
 
     /// <summary>
-    /// Reads the settings file; what is missing or cannot be read takes its default.
+    /// Reads the "key=value" lines of a file; lines without "=" are ignored, and a file that
+    /// cannot be read gives none.
     /// </summary>
-    public static void Load()
+    internal static Dictionary<string, string> ReadPairs(string filename)
     {
       Dictionary<string, string> values = new Dictionary<string, string>();
       try
       {
-        foreach (string line in File.ReadAllLines(SettingsFile, Encoding.UTF8))
+        foreach (string line in File.ReadAllLines(filename, Encoding.UTF8))
         {
           int separator = line.IndexOf('=');
           if (separator > 0)
@@ -162,6 +163,20 @@ namespace GuardMobile_core
       }
       catch (Exception)
       {}
+      return values;
+    }
+
+    private static string LanguageFolder
+    {
+      get { return Path.Combine(ApplicationFolder, "lang"); }
+    }
+
+    /// <summary>
+    /// Reads the settings file; what is missing or cannot be read takes its default.
+    /// </summary>
+    public static void Load()
+    {
+      Dictionary<string, string> values = ReadPairs(SettingsFile);
 
       SecretPIN = GetText(values, "PIN", "1234");
       DeviceName = GetText(values, "DeviceName", "GuardMobile");
@@ -243,10 +258,9 @@ namespace GuardMobile_core
       {
         List<string> ids = new List<string>();
         ids.Add("English");
-        string folder = Path.Combine(ApplicationFolder, "lang");
-        if (Directory.Exists(folder))
+        if (Directory.Exists(LanguageFolder))
         {
-          string[] files = Directory.GetFiles(folder, "*.lang");
+          string[] files = Directory.GetFiles(LanguageFolder, "*.lang");
           Array.Sort(files);
           foreach (string file in files)
             ids.Add(Path.GetFileNameWithoutExtension(file));
@@ -267,7 +281,7 @@ namespace GuardMobile_core
         if (value == "English")
           myLanguageManager.Load(null);
         else
-          myLanguageManager.Load(Path.Combine(Path.Combine(ApplicationFolder, "lang"), value + ".lang"));
+          myLanguageManager.Load(Path.Combine(LanguageFolder, value + ".lang"));
       }
     }
 

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Text;
 
 namespace GuardMobile_core
 {
@@ -14,19 +12,14 @@ namespace GuardMobile_core
     private Dictionary<string, string> texts = new Dictionary<string, string>();
 
     /// <summary>
-    /// Loads a language file; null gives English. Lines without "=" are ignored.
+    /// Loads a language file; null, or a file that cannot be read, gives English.
     /// </summary>
     public void Load(string filename)
     {
-      this.texts.Clear();
-      if (filename == null || !File.Exists(filename))
-        return;
-      foreach (string line in File.ReadAllLines(filename, Encoding.UTF8))
-      {
-        int separator = line.IndexOf('=');
-        if (separator > 0)
-          this.texts[line.Substring(0, separator)] = line.Substring(separator + 1);
-      }
+      if (filename == null)
+        this.texts = new Dictionary<string, string>();
+      else
+        this.texts = ConfigManager.ReadPairs(filename);
     }
 
     /// <summary>
