@@ -717,6 +717,13 @@ namespace GuardMobile
 			{
 				components.Dispose();
 			}
+			// The dialogs kept for reuse go with the main form, before the display does.
+			if( disposing )
+			{
+				if (pcd != null) pcd.Dispose();
+				if (cfd != null) cfd.Dispose();
+				if (lcd != null) lcd.Dispose();
+			}
 			base.Dispose( disposing );
 		}
 

@@ -40,25 +40,13 @@ Window FindWindow(const char *className, const char *windowName)
   return find(d, DefaultRootWindow(d), windowName);
 }
 
-/* 6 (SW_MINIMIZE) iconifies the window; without a window manager it is unmapped. */
+/* 6 (SW_MINIMIZE) asks the window manager to iconify the window. */
 int ShowWindow(Window w, int cmdShow)
 {
   Display *d = display();
-  Atom check;
-  Atom type;
-  int format;
-  unsigned long items, rest;
-  unsigned char *data = NULL;
   if (d == NULL || w == 0 || cmdShow != 6)
     return 0;
-  check = XInternAtom(d, "_NET_SUPPORTING_WM_CHECK", False);
-  XGetWindowProperty(d, DefaultRootWindow(d), check, 0, 1, False, AnyPropertyType,
-                     &type, &format, &items, &rest, &data);
-  if (data != NULL) {
-    XFree(data);
-    XIconifyWindow(d, w, DefaultScreen(d));
-  } else
-    XUnmapWindow(d, w);
+  XIconifyWindow(d, w, DefaultScreen(d));
   XFlush(d);
   return 1;
 }

@@ -36,6 +36,8 @@ namespace GuardMobile.Tests
         Assert.True(ui.Done, ui.ToString());
       }
       Close(form);
+      Assert.True(Ui.Field<Form>(form, "pcd").IsDisposed);
+      Assert.True(Ui.Field<Form>(form, "cfd").IsDisposed);
 
       ConfigManager.Load();
       Assert.Equal("Phone A", ConfigManager.DeviceName);

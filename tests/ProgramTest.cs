@@ -57,19 +57,12 @@ namespace GuardMobile.Tests
     }
 
     /// <summary>
-    /// Closes the main form and disposes the dialogs it kept, so that no form is left to be
-    /// finalized after the display has gone.
+    /// Closes the main form, which disposes it and the dialogs it kept.
     /// </summary>
     protected static void Close(GuardMobile form)
     {
       if (!form.IsDisposed)
         form.Close();
-      foreach (string name in new string[] { "pcd", "cfd", "lcd" })
-      {
-        Form dialog = Ui.Field<Form>(form, name);
-        if (dialog != null)
-          dialog.Dispose();
-      }
     }
 
     /// <summary>
