@@ -203,7 +203,9 @@ namespace GuardMobile
 					// menu item follows the log within about a second.
 					this.MI_clearfail.Enabled = true;
 					Font f = new Font(FontFamily.GenericSansSerif, 8, FontStyle.Bold);
-					g.DrawString(failLog, f, new SolidBrush(Color.Red), 0, this.LBL_status.Height);
+					SolidBrush brush = new SolidBrush(Color.Red);
+					g.DrawString(failLog, f, brush, 0, this.LBL_status.Height);
+					brush.Dispose();
 					f.Dispose();
 				}
 				else
@@ -217,7 +219,10 @@ namespace GuardMobile
 					SizeF sf = g.MeasureString(cs, f);
 					// The number is centred horizontally using its measured width, just below the
 					// status label.
-					g.DrawString(cs, f, new SolidBrush(Color.Red), ((this.Width-sf.Width)/2), this.LBL_status.Height+5);
+					SolidBrush brush = new SolidBrush(Color.Red);
+					g.DrawString(cs, f, brush, ((this.Width-sf.Width)/2), this.LBL_status.Height+5);
+					brush.Dispose();
+					f.Dispose();
 				}
 
 

@@ -59,9 +59,8 @@ namespace GuardMobile
               {
                 Application.DoEvents();
                 Thread.Sleep(1000);
-                // Minutes is only the minutes component of the span. For example, 1 h 0 min
-                // elapsed gives 0.
-                if ((DateTime.Now - SMSInterceptor.LastCommandReceived).Minutes >= 1) break;
+                // Ends once a whole minute has passed since the last command.
+                if ((DateTime.Now - SMSInterceptor.LastCommandReceived).TotalMinutes >= 1) break;
               }
               break;
             case "simcheck":
