@@ -701,15 +701,11 @@ namespace GuardMobile
 
 		private void MI_checkforupdate_Click(object sender, System.EventArgs e)
 		{
-			bool isChecked = true;
-			if (isChecked)
-			{
-				Cursor.Current = Cursors.WaitCursor;			
-				Cursor.Show();
+			Cursor.Current = Cursors.WaitCursor;			
+			Cursor.Show();
 
-				Cursor.Current = Cursors.Default;			
-				Cursor.Hide();
-			}
+			Cursor.Current = Cursors.Default;			
+			Cursor.Hide();
 		}
 
 

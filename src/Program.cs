@@ -54,8 +54,7 @@ namespace GuardMobile
           switch (args[0].Trim().ToLower())
           {
             case "minimized":
-              bool cont = true;
-              while (cont)
+              while (true)
               {
                 Application.DoEvents();
                 Thread.Sleep(1000);
